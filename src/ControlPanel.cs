@@ -170,7 +170,7 @@ public class ControlPanel : Form
         // 
         this.btnStep.Location = new System.Drawing.Point(147, 17);
         this.btnStep.Name = "btnStep";
-        this.btnStep.Size = new System.Drawing.Size(73, 21);
+        this.btnStep.Size = new System.Drawing.Size(73, 22);
         this.btnStep.TabIndex = 1;
         this.btnStep.Text = "Step";
         this.btnStep.Click += new System.EventHandler(this.btnStep_Click);
@@ -179,7 +179,7 @@ public class ControlPanel : Form
         // 
         this.btnGo.Location = new System.Drawing.Point(56, 17);
         this.btnGo.Name = "btnGo";
-        this.btnGo.Size = new System.Drawing.Size(73, 21);
+        this.btnGo.Size = new System.Drawing.Size(73, 22);
         this.btnGo.TabIndex = 0;
         this.btnGo.Text = "Go";
         this.btnGo.Click += new System.EventHandler(this.btnGo_Click);
@@ -217,7 +217,7 @@ public class ControlPanel : Form
         this.rbnPlusX1.Checked = true;
         this.rbnPlusX1.Location = new System.Drawing.Point(88, 89);
         this.rbnPlusX1.Name = "rbnPlusX1";
-        this.rbnPlusX1.Size = new System.Drawing.Size(34, 12);
+        this.rbnPlusX1.Size = new System.Drawing.Size(34, 14);
         this.rbnPlusX1.TabIndex = 9;
         this.rbnPlusX1.TabStop = true;
         this.rbnPlusX1.Text = "+x";
@@ -324,7 +324,7 @@ public class ControlPanel : Form
         this.rbnPlusX2.Checked = true;
         this.rbnPlusX2.Location = new System.Drawing.Point(88, 111);
         this.rbnPlusX2.Name = "rbnPlusX2";
-        this.rbnPlusX2.Size = new System.Drawing.Size(34, 12);
+        this.rbnPlusX2.Size = new System.Drawing.Size(34, 14);
         this.rbnPlusX2.TabIndex = 15;
         this.rbnPlusX2.TabStop = true;
         this.rbnPlusX2.Text = "+x";
@@ -425,10 +425,12 @@ public class ControlPanel : Form
         // Create Waves window for display.
         
         waves = new Waves();
+        waves.StartPosition = FormStartPosition.Manual;
         waves.Location = Point.Empty;
         waves.Show();
         
         // The panel opens beside the Waves window, to its right.
+        StartPosition = FormStartPosition.Manual;
         Location = new Point(waves.Right, waves.Top);
         
         // For convenience, save panel and its width.
