@@ -43,7 +43,7 @@ public class ControlPanel : Form
     double amplitude2, T2, L2, phase2;
     
     Thread animationThread;
-    bool isAnimationOn;
+    volatile bool isAnimationOn;
     double time, timeStep;
     
     public static void Main()
@@ -499,6 +499,8 @@ public class ControlPanel : Form
         // Stop animation, if any, updated time, and refresh.
         
         isAnimationOn = false;
+        // Waiting for the thread to end lets a Go right after this start a new one.
+        animationThread?.Join();
         time += timeStep;
         panel.Invalidate();
     }
@@ -654,6 +656,7 @@ public class ControlPanel : Form
             Ya = Ypa;
             Yb = Ypb;
         }
+        pnBlack.Dispose(); pnRed.Dispose(); pnBlue.Dispose();
     }
 
     double Y1(double t, double x)

@@ -23,6 +23,7 @@ public class Waves : Form
 
     protected override void OnResize (EventArgs ea)
         {
+        base.OnResize (ea);
         // Subtracting 20 leaves a 10-pixel margin on each side to match the location (10,10). For
         // example, a 400x300 client area gives a 380x280 panel.
         panel.Size = new Size (ClientSize.Width - 20, ClientSize.Height - 20);
