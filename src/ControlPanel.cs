@@ -527,8 +527,8 @@ public class ControlPanel : Form
         double weightedPeriod =  Math.Min (T1, Math.Max(T2 ,T1 / 10));
         
         // The bar reaches at most 100, so the step runs from weightedPeriod/20 at the slow end to
-        // (0.2833 + 0.05) = one third of weightedPeriod at the fast end.
-        timeStep = 0.2833333333333333 * weightedPeriod * hsbAnimation.Value / 100.0
+        // one third of weightedPeriod at the fast end.
+        timeStep = (1.0 / 3 - 1.0 / 20) * weightedPeriod * hsbAnimation.Value / 100.0
                                          +      weightedPeriod / 20.0;
     }
 
