@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 public class Waves : Form
 {
-    public Panel panel = new MyPanel();
+    public Panel panel = new DoubleBufferedPanel();
 
     public Waves ()
         {
@@ -35,5 +35,5 @@ public class Waves : Form
 /// These three styles together make the panel paint only in WM_PAINT into an off-screen buffer, so
 /// redraws do not flicker.
 /// </summary>
-public class MyPanel : Panel
-    { public MyPanel() => SetStyle (ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer | ControlStyles.UserPaint, true); }
+public class DoubleBufferedPanel : Panel
+    { public DoubleBufferedPanel() => SetStyle (ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer | ControlStyles.UserPaint, true); }
